@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class AssemblyPlatform : MonoBehaviour {
+	public bool rotating = false;
+	public int direction = 1;
+
+	void Start () 
+	{
+
+	}
+
+	void Update () 
+	{
+		if (rotating == true)
+			transform.Rotate (Vector3.up * Time.deltaTime * 45 * direction);
+	}
+}
