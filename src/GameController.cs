@@ -17,6 +17,7 @@ public class GameController : MonoBehaviour
     public GameObject clipboard;
     public GameObject inventory;
     public GameObject inGameMenu;
+    public GameObject optionsMenu;
     public bool inGameMenuShowing;
     public Button resumeButton;
     public Button orderButton;
@@ -343,7 +344,8 @@ public class GameController : MonoBehaviour
 
     private void ToggleOptions()
     {
-
+        inGameMenu.SetActive(false);
+        optionsMenu.SetActive(true);
     }
     private void GoToMainMenu()
     {

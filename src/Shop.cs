@@ -25,13 +25,14 @@ public class Shop : MonoBehaviour
     public GameObject[] categoryButtons;
     public Text moneyDisplay;
     public Text inShopMoneyDisplay;
+    public int[] itemsDisplayedInShop = new int[9];
 
     // Use this for initialization
     void Start () 
     {
         ctrl = Camera.main.GetComponent<GameController>();
         // Nine buttons, one per visible slot; the id is the button's position, and the purchase
-        // resolves the item as start + id.
+        // resolves the item that button shows.
         shopButtons[0].GetComponent<Button>().onClick.AddListener(() => {shopButtonPressed(0);});
         shopButtons[1].GetComponent<Button>().onClick.AddListener(() => {shopButtonPressed(1);});
         shopButtons[2].GetComponent<Button>().onClick.AddListener(() => {shopButtonPressed(2);});
@@ -88,7 +89,10 @@ public class Shop : MonoBehaviour
         for(int a = start; a < itemsInShop.Length && a - start < shopButtons.Length; a++)
         {
             if(type == "" || itemsInShop[a].GetComponent<ComponentPC>().category == type)
+            {
+                itemsDisplayedInShop[i] = a;
                 shopButtons[i++].GetComponentInChildren<Text>().text = itemsInShop[a].GetComponent<ComponentPC>().Name + "\n \n" + itemPrices[a] + " $";
+            }
         }
         foreach (GameObject a in shopButtons)
         {
@@ -122,14 +126,12 @@ public class Shop : MonoBehaviour
 
     public void shopButtonPressed(int id)
     {
-        // The price is chosen by button position without the category filter, so under a filter a
-        // button can charge for a different item than it shows.
-        if(playerMoney > itemPrices[start + id])
+        if(playerMoney > itemPrices[itemsDisplayedInShop[id]])
         {
             // Needs the shop item to be in itemsInInventory as well; otherwise IndexOf returns -1
             // and the indexer throws.
-            ctrl.itemQuantities[System.Array.IndexOf(ctrl.itemsInInventory.ToArray(), itemsInShop[start + id])]++;
-            playerMoney -= itemPrices[start + id];
+            ctrl.itemQuantities[System.Array.IndexOf(ctrl.itemsInInventory.ToArray(), itemsInShop[itemsDisplayedInShop[id]])]++;
+            playerMoney -= itemPrices[itemsDisplayedInShop[id]];
         }
     }
 }
