@@ -39,6 +39,7 @@ public class RAMSlot : MonoBehaviour
 			slot.GetComponent<Slot>().canInstall = false;
 			if(slot.transform.childCount != 0)
 			{
+				slot.transform.GetChild(0).GetComponent<ComponentPC>().ok = false;
 				slot.transform.GetChild(0).GetComponent<ComponentPC>().canBeUninstalled = false;
 			}
 		}
@@ -47,6 +48,7 @@ public class RAMSlot : MonoBehaviour
 			slot.GetComponent<Slot>().canInstall = true;
 			if(slot.transform.childCount != 0)
 			{
+				slot.transform.GetChild(0).GetComponent<ComponentPC>().ok = true;
 				slot.transform.GetChild(0).GetComponent<ComponentPC>().canBeUninstalled = true;
 			}
 		}

@@ -51,7 +51,7 @@ public class Slot : MonoBehaviour
 		// part eases toward the slot origin with no fixed end time.
 		if(transform.childCount != 0 && installing)
 			inst.transform.localPosition = Vector3.Lerp(inst.transform.localPosition, finalPosition, 5 * Time.deltaTime);
-		if(transform.childCount != 0 && inst.transform.position == finalPosition && installing)
+		if(transform.childCount != 0 && inst.transform.localPosition == finalPosition && installing)
 			installing = false;
 
 
