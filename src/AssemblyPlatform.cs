@@ -4,11 +4,6 @@ public class AssemblyPlatform : MonoBehaviour {
 	public bool rotating = false;
 	public int direction = 1;
 
-	void Start () 
-	{
-
-	}
-
 	void Update () 
 	{
 		if (rotating == true)
