@@ -73,7 +73,7 @@ namespace UnityEngine
     {
         public static int width { get; private set; } = 1280;
         public static int height { get; private set; } = 720;
-        public static bool fullScreen { get; set; }
+        public static bool fullScreen { get; private set; }
         public static int refreshRate { get; private set; } = 60;
 
         public static void SetResolution(int width, int height, bool fullscreen, int preferredRefreshRate)
