@@ -57,7 +57,7 @@ public static class Parts
         menu.optionsMenu = panel;
         menu.mainMenu = back;
         menu.quality = Dropdown(panel, "Quality", "Very Low", "Low", "Medium", "High", "Very High", "Ultra");
-        menu.aa = Dropdown(panel, "Antialiasing", "Off", "1x", "2x", "3x", "4x", "5x", "6x", "7x", "8x");
+        menu.aa = Dropdown(panel, "Antialiasing", "Off", "2x", "4x", "8x");
         menu.refreshRate = Dropdown(panel, "Refresh Rate", "60 Hz", "75 Hz", "120 Hz");
         menu.screenResolution = Dropdown(panel, "Resolution", "640x480", "800x600", "1024x768", "1280x1024", "1366x768", "1280x720", "1920x1080", "2560x1440");
         menu.tripleBuffering = Child(panel, "Triple Buffering").AddComponent<Toggle>();

@@ -372,7 +372,7 @@ public class GameController : MonoBehaviour
         // The tooltip box is drawn at the mouse position with a fixed 300 by 30 size.
         if (textToShow != "")
         {
-            GUI.Box(new Rect(Input.mousePosition.x, Input.mousePosition.y, 300, 30), textToShow);
+            GUI.Box(new Rect(Input.mousePosition.x, Screen.height - Input.mousePosition.y, 300, 30), textToShow);
         }
 
         if (!paused)

@@ -32,7 +32,7 @@ public class MouseLook : MonoBehaviour {
                 transform.localRotation = Quaternion.AngleAxis(rotationX, Vector3.up);
             }
 
-            if(Input.GetAxis("LookUp") == 0)
+            if(Input.GetAxis("LookAround") == 0)
             {
                 // Multiplies onto the yaw assigned above, so yaw turns about world up and pitch
                 // about the already turned left axis.

@@ -17,6 +17,7 @@ public class OptionsMenu : MonoBehaviour
     public int height = 0;
     public int width = 0;
     public int refreshRateValue = 0;
+    private int[] aaSamples = { 0, 2, 4, 8 };
     
     
 	// Use this for initialization
@@ -28,9 +29,8 @@ public class OptionsMenu : MonoBehaviour
         width = Screen.width;
         height = Screen.height;
         quality.value = QualitySettings.GetQualityLevel();
-        // Antialiasing is a sample count (0, 2, 4 or 8) and is used directly as the dropdown
-        // index, so the option order must match those indexes.
-        aa.value = QualitySettings.antiAliasing;
+        // Antialiasing is a sample count (0, 2, 4 or 8); the dropdown lists them in that order.
+        aa.value = System.Array.IndexOf(aaSamples, QualitySettings.antiAliasing);
         fullscreen.isOn = Screen.fullScreen;
         // Any queued frame count above zero counts as triple buffering on.
         if (QualitySettings.maxQueuedFrames > 0)
@@ -47,8 +47,8 @@ public class OptionsMenu : MonoBehaviour
     void ApplySettings()
     {
         QualitySettings.SetQualityLevel(quality.value);
-        // The chosen index is written back as the sample count, so index 2 means 2 samples.
-        QualitySettings.antiAliasing = aa.value;
+        // The chosen index picks the sample count, so index 2 means 4 samples.
+        QualitySettings.antiAliasing = aaSamples[aa.value];
         if (anisotropicFiltering.isOn)
             QualitySettings.anisotropicFiltering = AnisotropicFiltering.Enable;
         else

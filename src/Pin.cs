@@ -22,7 +22,7 @@ public class Pin : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		if(duration >= 0)
+		if(duration > 0)
 		{
 			if(open)
 				transform.RotateAround(rotPoint.transform.position, Vector3.forward * direction, speed * Time.deltaTime);

@@ -60,9 +60,9 @@ public class Shop : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // The "#.##" format drops zero digits, so 0 shows as an empty string and 5 shows as "5".
-        moneyDisplay.text = playerMoney.ToString("#.##") + " $";
-        inShopMoneyDisplay.text = playerMoney.ToString("#.##") + " $";
+        // The "0.##" format drops zero decimals, so 0 shows as "0" and 5 shows as "5".
+        moneyDisplay.text = playerMoney.ToString("0.##") + " $";
+        inShopMoneyDisplay.text = playerMoney.ToString("0.##") + " $";
     }
 
     public void ToggleShop()
@@ -84,9 +84,9 @@ public class Shop : MonoBehaviour
             a.GetComponentInChildren<Text>().text = "Empty";
         }
         int i = 0;
-        // Filtering packs matches into the first buttons, but the loop stops after
-        // shopButtons.Length items from start, counting items filtered out.
-        for(int a = start; a < itemsInShop.Length && a - start < shopButtons.Length; a++)
+        // Filtering packs matches into the first buttons, and the loop stops once every button
+        // shows an item.
+        for(int a = start; a < itemsInShop.Length && i < shopButtons.Length; a++)
         {
             if(type == "" || itemsInShop[a].GetComponent<ComponentPC>().category == type)
             {

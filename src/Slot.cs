@@ -133,7 +133,7 @@ public class Slot : MonoBehaviour
 	{
 		if(text != null)
 		{
-			GUI.Box(new Rect(Input.mousePosition.x, Input.mousePosition.y, 150, 20), text);
+			GUI.Box(new Rect(Input.mousePosition.x, Screen.height - Input.mousePosition.y, 150, 20), text);
 		}
 	}
 }

@@ -605,6 +605,8 @@ public class Tutorial : MonoBehaviour
                         // the connector's type.
                         if(slot.type == cablePanels[i].gameObject.name)
                         {
+                            if (currentPanel.activeSelf)
+                                currentPanel.SetActive(false);
                             currentPanel = cablePanels[i];
                             TogglePannel();
                             slot.displayed = true;

@@ -13,7 +13,7 @@ public class BuildTests : Play
     {
         FreePlay();
         Select("PSU", 1);
-        Assert.Contains("Box (0, 0, 150, 20) \"Install PSU\"", Do("hover PSU Slot\nscreen"));
+        Assert.Contains("Box (" + Screen.width / 2 + ", " + Screen.height / 2 + ", 150, 20) \"Install PSU\"", Do("hover PSU Slot\nscreen"));
         Do("click PSU Slot");
         Transform psu = Obj("PSU Slot/PSU(Clone)").transform;
         float height = psu.localPosition.y;

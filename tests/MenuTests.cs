@@ -17,10 +17,11 @@ public class MenuTests : Play
     public void OptionsApplyWritesTheChosenSettingsAndBackShowsTheMenu()
     {
         Assert.Contains("Canvas/Options Menu/Quality: option", Do("click Options\nscreen"));
-        string seen = Do("choose Resolution 6\nchoose Refresh Rate 1\nchoose Quality 2\nchoose Antialiasing 4\nclick Fullscreen\nclick Anisotropic Filtering\nclick Triple Buffering\nclick Apply\nscreen");
-        Assert.Contains("screen 1920x1080 at 75 Hz, fullscreen, quality 2, antialiasing 4, anisotropic filtering Enable, queued frames 0", seen);
+        string seen = Do("choose Resolution 6\nchoose Refresh Rate 1\nchoose Quality 2\nchoose Antialiasing 3\nclick Fullscreen\nclick Anisotropic Filtering\nclick Triple Buffering\nclick Apply\nscreen");
+        Assert.Contains("screen 1920x1080 at 75 Hz, fullscreen, quality 2, antialiasing 8, anisotropic filtering Enable, queued frames 0", seen);
         Assert.Contains("text Canvas/Main Menu/Free Play/Text", Do("click Back\nscreen"));
         Assert.False(Obj("Options Menu").activeSelf);
+        Assert.Contains("option 3 8x", Do("click Free Play\nkey Escape\nclick Options\nshow Antialiasing"));
         NoScriptThrew();
     }
 

@@ -14,9 +14,14 @@ public class PlayerTests : Play
         Assert.Equal(120, view.rotation.eulerAngles.y, 1);
         Do("axis Mouse Y 1 10");
         Assert.Equal(300, view.rotation.eulerAngles.x, 1);
+        Do("axis LookAround 1 5");
+        Assert.Equal(300, view.rotation.eulerAngles.x, 1);
+        Do("axis LookUp -1 15");
+        Assert.Equal(330, view.rotation.eulerAngles.x, 1);
+        Assert.Equal(130, view.rotation.eulerAngles.y, 1);
         Engine.SetKey(KeyCode.LeftControl, true);
         Do("axis Mouse X 1 6");
-        Assert.Equal(120, view.rotation.eulerAngles.y, 1);
+        Assert.Equal(130, view.rotation.eulerAngles.y, 1);
         Engine.SetKey(KeyCode.LeftShift, true);
         Do("wait 0.1");
         Assert.Equal(1, Get<CharacterController>("Player").height);

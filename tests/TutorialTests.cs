@@ -37,6 +37,9 @@ public class TutorialTests : Play
         Do("key T\nclick SATA Data\nclick SATA Data");
         Assert.True(Obj("Canvas/SATA Data").activeSelf);
         Assert.False(Obj("Canvas/24-pin ATX").activeSelf);
+        Do("click SATA Power\nclick SATA Power");
+        Assert.True(Obj("Canvas/SATA Power").activeSelf);
+        Assert.False(Obj("Canvas/SATA Data").activeSelf);
         NoScriptThrew();
     }
 }

@@ -113,6 +113,9 @@ public class WindowTests : Play
         Do("click Buy 1");
         Assert.Equal(5, Ctrl.itemQuantities[7]);
         Assert.Equal(460f, Get<Shop>("Shop Desk").playerMoney);
+        Assert.Contains("Buy 3/Text: \"Case Fan\\n \\n10 $\"", Do("click Cooling\nscreen"));
+        Do("click Buy 3");
+        Assert.Equal(2, Ctrl.itemQuantities[9]);
         NoScriptThrew();
     }
 

@@ -41,7 +41,10 @@ namespace UnityEngine
         internal static bool mouse;
         internal static bool mouseBefore;
 
-        public static Vector3 mousePosition { get; }
+        public static Vector3 mousePosition
+        {
+            get { return new Vector3(Screen.width / 2, Screen.height / 2, 0); }
+        }
 
         public static bool GetKey(KeyCode key)
         {
