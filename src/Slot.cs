@@ -62,17 +62,17 @@ public class Slot : MonoBehaviour
 		{
 
 			if(part.GetComponent<ComponentPC>().direction == "up")	
-				inst = Instantiate(part, transform.position + transform.up * 0.6f, transform.rotation) as GameObject;
+				inst = Instantiate(part, transform.position + transform.up * 0.6f, transform.rotation);
 			if(part.GetComponent<ComponentPC>().direction == "down")	
-				inst = Instantiate(part, transform.position + transform.up * -0.6f, transform.rotation) as GameObject;
+				inst = Instantiate(part, transform.position + transform.up * -0.6f, transform.rotation);
 			if(part.GetComponent<ComponentPC>().direction == "right")	
-				inst = Instantiate(part, transform.position + transform.right * 0.6f, transform.rotation) as GameObject;
+				inst = Instantiate(part, transform.position + transform.right * 0.6f, transform.rotation);
 			if(part.GetComponent<ComponentPC>().direction == "left")	
-				inst = Instantiate(part, transform.position + transform.right * -0.6f, transform.rotation) as GameObject;
+				inst = Instantiate(part, transform.position + transform.right * -0.6f, transform.rotation);
 			if(part.GetComponent<ComponentPC>().direction == "front")	
-				inst = Instantiate(part, transform.position + transform.forward * 0.6f, transform.rotation) as GameObject;
+				inst = Instantiate(part, transform.position + transform.forward * 0.6f, transform.rotation);
 			if(part.GetComponent<ComponentPC>().direction == "back")	
-				inst = Instantiate(part, transform.position + transform.forward * -0.6f, transform.rotation) as GameObject;
+				inst = Instantiate(part, transform.position + transform.forward * -0.6f, transform.rotation);
 			
 			inst.transform.parent = transform;
 			GetComponent<Renderer>().enabled = false;
