@@ -130,7 +130,7 @@ public class Shop : MonoBehaviour
         {
             // Needs the shop item to be in itemsInInventory as well; otherwise IndexOf returns -1
             // and the indexer throws.
-            ctrl.itemQuantities[System.Array.IndexOf(ctrl.itemsInInventory.ToArray(), itemsInShop[itemsDisplayedInShop[id]])]++;
+            ctrl.itemQuantities[ctrl.itemsInInventory.IndexOf(itemsInShop[itemsDisplayedInShop[id]])]++;
             playerMoney -= itemPrices[itemsDisplayedInShop[id]];
         }
     }

@@ -198,7 +198,7 @@ public class Tutorial : MonoBehaviour
             {
                 if (a.GetComponent<ComponentPC>().Type == "MB")
                 {
-                    if (ctrl.itemQuantities[System.Array.IndexOf(ctrl.itemsInInventory.ToArray(), a)] > 0)
+                    if (ctrl.itemQuantities[ctrl.itemsInInventory.IndexOf(a)] > 0)
                         ok[step - 1] = true;
                 }
             }
