@@ -78,27 +78,27 @@ public class Shop : MonoBehaviour
 
     public void ConstructShop(string type)
     {
-        foreach (GameObject a in shopButtons)
+        foreach (GameObject button in shopButtons)
         {
-            a.SetActive(true);
-            a.GetComponentInChildren<Text>().text = "Empty";
+            button.SetActive(true);
+            button.GetComponentInChildren<Text>().text = "Empty";
         }
         int i = 0;
         // Filtering packs matches into the first buttons, and the loop stops once every button
         // shows an item.
-        for(int a = start; a < itemsInShop.Length && i < shopButtons.Length; a++)
+        for(int itemIndex = start; itemIndex < itemsInShop.Length && i < shopButtons.Length; itemIndex++)
         {
-            if(type == "" || itemsInShop[a].GetComponent<ComponentPC>().category == type)
+            if(type == "" || itemsInShop[itemIndex].GetComponent<ComponentPC>().category == type)
             {
-                itemsDisplayedInShop[i] = a;
-                shopButtons[i++].GetComponentInChildren<Text>().text = itemsInShop[a].GetComponent<ComponentPC>().Name + "\n \n" + itemPrices[a] + " $";
+                itemsDisplayedInShop[i] = itemIndex;
+                shopButtons[i++].GetComponentInChildren<Text>().text = itemsInShop[itemIndex].GetComponent<ComponentPC>().Name + "\n \n" + itemPrices[itemIndex] + " $";
             }
         }
-        foreach (GameObject a in shopButtons)
+        foreach (GameObject button in shopButtons)
         {
             // Any button still reading "Empty" got no item and is hidden.
-            if (a.GetComponentInChildren<Text>().text == "Empty")
-                a.SetActive(false);
+            if (button.GetComponentInChildren<Text>().text == "Empty")
+                button.SetActive(false);
         }
     }
 

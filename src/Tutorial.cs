@@ -54,11 +54,11 @@ public class Tutorial : MonoBehaviour
         // Sized to panels so every step has a flag; a new bool array already holds false, so the
         // loops below change nothing.
         ok = new bool[panels.Length];
-        foreach (bool a in ok)
-            ok[System.Array.IndexOf(ok, a)] = false;
+        foreach (bool done in ok)
+            ok[System.Array.IndexOf(ok, done)] = false;
         alreadyDisplayed = new bool[cablePanels.Length];
-        foreach (bool a in alreadyDisplayed)
-            alreadyDisplayed[System.Array.IndexOf(alreadyDisplayed, a)] = false;
+        foreach (bool shown in alreadyDisplayed)
+            alreadyDisplayed[System.Array.IndexOf(alreadyDisplayed, shown)] = false;
 	}
 	
 	// Update is called once per frame
@@ -137,18 +137,18 @@ public class Tutorial : MonoBehaviour
             // Starts true and any empty standoff slot clears it, so the step ends only when every
             // slot has a child.
             ok[step - 1] = true;
-            foreach (GameObject a in standoffSlots)
+            foreach (GameObject standoffSlot in standoffSlots)
             {
-                if (a.transform.childCount == 0)
+                if (standoffSlot.transform.childCount == 0)
                 {
-                    a.GetComponent<Renderer>().enabled = true;
-                    a.GetComponent<Renderer>().material = highlightedMaterial;
+                    standoffSlot.GetComponent<Renderer>().enabled = true;
+                    standoffSlot.GetComponent<Renderer>().material = highlightedMaterial;
                     ok[step - 1] = false;
                 }
                 else
                 {
-                    a.GetComponent<Renderer>().enabled = false;
-                    a.GetComponent<Renderer>().material = normalMaterial;
+                    standoffSlot.GetComponent<Renderer>().enabled = false;
+                    standoffSlot.GetComponent<Renderer>().material = normalMaterial;
                 }
             }
             if (ok[step - 1])
@@ -194,11 +194,11 @@ public class Tutorial : MonoBehaviour
         {
             // Done once any inventory entry of type "MB" has a quantity above zero, which relies
             // on itemsInInventory and itemQuantities sharing indexes.
-            foreach (GameObject a in ctrl.itemsInInventory)
+            foreach (GameObject item in ctrl.itemsInInventory)
             {
-                if (a.GetComponent<ComponentPC>().Type == "MB")
+                if (item.GetComponent<ComponentPC>().Type == "MB")
                 {
-                    if (ctrl.itemQuantities[ctrl.itemsInInventory.IndexOf(a)] > 0)
+                    if (ctrl.itemQuantities[ctrl.itemsInInventory.IndexOf(item)] > 0)
                         ok[step - 1] = true;
                 }
             }
@@ -500,17 +500,17 @@ public class Tutorial : MonoBehaviour
                 RAMSlots[3] = GameObject.Find("RAMSlot4");
 
             ok[step - 1] = true;
-            foreach (GameObject a in RAMSlots)
+            foreach (GameObject ramSlot in RAMSlots)
             {
-                if (a.transform.childCount > 0)
+                if (ramSlot.transform.childCount > 0)
                 {
-                    a.GetComponent<Renderer>().enabled = false;
-                    a.GetComponent<Renderer>().material = normalMaterial;
+                    ramSlot.GetComponent<Renderer>().enabled = false;
+                    ramSlot.GetComponent<Renderer>().material = normalMaterial;
                 }
                 else
                 {
-                    a.GetComponent<Renderer>().enabled = true;
-                    a.GetComponent<Renderer>().material = highlightedMaterial;
+                    ramSlot.GetComponent<Renderer>().enabled = true;
+                    ramSlot.GetComponent<Renderer>().material = highlightedMaterial;
                     ok[step - 1] = false;
                 }
             }
